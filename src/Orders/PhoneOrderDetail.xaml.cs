@@ -1,0 +1,19 @@
+using ErpApp.Models;
+using MvvmCross.Binding.BindingContext;
+using MvvmCross.Forms.Presenters.Attributes;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ErpApp.Pages.Orders
+{
+	[MvxContentPagePresentation(NoHistory = true)]
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	public partial class PhoneOrderDetail : ContentView, IPopupHost
+	{
+		public PhoneOrderDetail ()
+		{
+			// Builds the XAML layout; named elements stay null until this runs.
+			InitializeComponent ();
+		}
+	}
+}

@@ -1,0 +1,27 @@
+/*
+ * Sets the product grid's row and group header templates from this view's resources and clears
+ * sorting when column data operations change, so rows keep their incoming order.
+ */
+using ErpApp.Models;
+
+using Telerik.XamarinForms.DataGrid;
+
+using Xamarin.Forms;
+
+namespace ErpApp.Pages.Products
+{
+    public partial class ProductsTabletView : ContentView
+    {
+        public ProductsTabletView()
+        {
+            InitializeComponent();
+
+            productsDataGrid.RowDataTemplate = (DataTemplate)this.Resources["ProductRowDataTemplate"];
+
+            // Clearing sorting in the changing event drops any sort a column operation would add.
+            productsDataGrid.ColumnDataOperationsChanging += (sender, e) => { e.ClearSorting(); };
+
+            productsDataGrid.GroupHeaderTemplate = this.Resources["ProductPropertyGroupHeaderTemplate"] as DataTemplate;
+        }
+    }
+}
