@@ -4,16 +4,10 @@
  * found by searching this view's resource dictionaries, then its ancestors', then the
  * application's.
  */
-using Microsoft.Azure.MobileServices.Sync;
-using MvvmCross.Forms.Views;
-using MvvmCross.Commands;
 using ErpApp.Models;
-using ErpApp.ViewModels.Admin;
-using ErpApp.ViewModels.Production;
-using ErpApp.ViewModels.Customers;
-using ErpApp.ViewModels.Main;
-using ErpApp.ViewModels.Items;
 using ErpApp.Data;
+using System.Linq;
+using Telerik.XamarinForms.DataGrid;
 using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -21,8 +15,26 @@ using Xamarin.Forms.Xaml;
 
 namespace ErpApp.Pages.Customers
 {
+    // Loaded at runtime by __InitComponentRuntime, so XamlC leaves its XAML embedded.
+    [XamlCompilation(XamlCompilationOptions.Skip)]
     public partial class CustomerDetailView : ContentView, Telerik.XamarinForms.Primitives.IPopupHost
     {
+        public CustomerDetailView()
+        {
+            __InitComponentRuntime();
+            grid.Children.OfType<RadDataGrid>().Single().Columns.Add(new DataGridTemplateColumn { HeaderText = "Online", CellContentTemplate = CreateIsOnlineTemplate() });
+        }
+
+        public void OpenPopup()
+        {
+            popup.IsOpen = true;
+        }
+
+        public void ClosePopup()
+        {
+            popup.IsOpen = false;
+        }
+
         private void __InitComponentRuntime()
         {
             // Named elements exist only after loading, so the lookups below must follow this call.

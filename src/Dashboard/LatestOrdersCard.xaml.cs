@@ -6,7 +6,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ErpApp.Pages.Dashboard
 {
-    [XamlFilePath("Pages\\Dashboard\\LatestOrdersCard.xaml")]
     public partial class LatestOrdersCard : ContentView
     {
         public LatestOrdersCard()

@@ -1,6 +1,6 @@
 using ErpApp.Models;
-using MvvmCross.Binding.BindingContext;
 using MvvmCross.Forms.Presenters.Attributes;
+using Telerik.XamarinForms.Primitives;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -14,6 +14,16 @@ namespace ErpApp.Pages.Orders
 		{
 			// Builds the XAML layout; named elements stay null until this runs.
 			InitializeComponent ();
+		}
+
+		public void OpenPopup ()
+		{
+			popup.IsOpen = true;
+		}
+
+		public void ClosePopup ()
+		{
+			popup.IsOpen = false;
 		}
 	}
 }

@@ -22,6 +22,19 @@ namespace ErpApp.Pages.Products
             productsDataGrid.ColumnDataOperationsChanging += (sender, e) => { e.ClearSorting(); };
 
             productsDataGrid.GroupHeaderTemplate = this.Resources["ProductPropertyGroupHeaderTemplate"] as DataTemplate;
+
+            productsListView.ItemTemplate = new DataTemplate(() => new ei(this).LoadDataTemplate());
+        }
+
+        private sealed partial class ei
+        {
+            // The elements whose resources and names the item template looks up, nearest first.
+            private readonly object[] parentValues;
+
+            internal ei(ProductsTabletView view)
+            {
+                parentValues = new object[] { view };
+            }
         }
     }
 }

@@ -3,12 +3,19 @@
  * icon buttons. Their commands come from LayoutRoot's view model and their parameter is the row's
  * own item; icon text and font are looked up through FindResource.
  */
+using Telerik.XamarinForms.DataGrid;
 using Xamarin.Forms;
 
 namespace ErpApp.Pages.Vendors
 {
 	public partial class VendorsTabletView : ContentView
 	{
+		public VendorsTabletView ()
+		{
+			InitializeComponent ();
+			vendorsGrid.Columns.Add (new DataGridTemplateColumn { HeaderText = "Actions", CellContentTemplate = CreateVendorActionsTemplate () });
+		}
+
 		DataTemplate CreateVendorActionsTemplate ()
 		{
 			// The factory runs for each row the list creates, so no row shares buttons with
@@ -21,7 +28,7 @@ namespace ErpApp.Pages.Vendors
 				};
 
 				var deleteButton = new Button {
-					Text = (string)FindResource ("icon-pencil"),
+					Text = (string)FindResource ("icon-cancel-3"),
 					FontFamily = (string)FindResource ("IconsFont"),
 					Margin = new Thickness (0, 0, 30, 0)
 				};
@@ -33,7 +40,7 @@ namespace ErpApp.Pages.Vendors
 				actions.Children.Add (deleteButton);
 
 				var editButton = new Button {
-					Text = (string)FindResource ("icon-cancel-3"),
+					Text = (string)FindResource ("icon-pencil"),
 					FontFamily = (string)FindResource ("IconsFont")
 				};
 				editButton.SetBinding (Button.CommandProperty, new Binding ("BindingContext.EditVendorCommand", source: LayoutRoot));

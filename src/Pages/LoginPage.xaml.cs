@@ -1,0 +1,14 @@
+using Xamarin.Forms;
+
+namespace ErpApp.Pages
+{
+    public partial class LoginPage : ContentPage
+    {
+        public LoginPage()
+        {
+            InitializeComponent();
+        }
+
+        void LogIn_Clicked(object sender, System.EventArgs e) => ((App)Application.Current).LogIn();
+    }
+}
