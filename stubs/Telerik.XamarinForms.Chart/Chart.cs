@@ -3,7 +3,6 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
@@ -25,7 +24,7 @@ namespace Telerik.XamarinForms.Chart
     /// <summary>Data points come from ItemsSource; the bindings name the item properties to read.</summary>
     public class PieSeries : BindableObject
     {
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(PieSeries), null, propertyChanged: (b, o, n) => ((PieSeries)b).OnItemsSourceChanged(o, n));
+        public static readonly BindableProperty ItemsSourceProperty = Telerik.XamarinForms.Primitives.ItemsSource.Create<PieSeries>(series => series.Changed?.Invoke());
 
         internal System.Action Changed;
 
@@ -40,17 +39,6 @@ namespace Telerik.XamarinForms.Chart
         internal static object Read(object item, string property) => item.GetType().GetProperty(property)?.GetValue(item);
 
         internal double ValueOf(object item) => System.Convert.ToDouble(Read(item, ValueBinding), CultureInfo.InvariantCulture);
-
-        void OnItemsSourceChanged(object oldValue, object newValue)
-        {
-            if (oldValue is INotifyCollectionChanged oldItems)
-                oldItems.CollectionChanged -= OnItemsChanged;
-            if (newValue is INotifyCollectionChanged newItems)
-                newItems.CollectionChanged += OnItemsChanged;
-            Changed?.Invoke();
-        }
-
-        void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Changed?.Invoke();
     }
 
     public class RadPieChart : ContentView

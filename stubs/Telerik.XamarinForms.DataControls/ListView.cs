@@ -1,7 +1,6 @@
 // Stand-in for the Telerik list view that no package registry serves: the items of ItemsSource,
 // each shown by ItemTemplate, laid out in SpanCount columns of a plain Xamarin.Forms Grid.
 using System.Collections;
-using System.Collections.Specialized;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -18,7 +17,7 @@ namespace Telerik.XamarinForms.DataControls.ListView
 
     public class RadListView : ContentView
     {
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(RadListView), null, propertyChanged: (b, o, n) => ((RadListView)b).OnItemsSourceChanged(o, n));
+        public static readonly BindableProperty ItemsSourceProperty = Telerik.XamarinForms.Primitives.ItemsSource.Create<RadListView>(list => list.Build());
         public static readonly BindableProperty ItemTemplateProperty = BindableProperty.Create(nameof(ItemTemplate), typeof(DataTemplate), typeof(RadListView), null, propertyChanged: (b, o, n) => ((RadListView)b).Build());
 
         ListViewGridLayout layoutDefinition = new ListViewGridLayout();
@@ -26,17 +25,6 @@ namespace Telerik.XamarinForms.DataControls.ListView
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public DataTemplate ItemTemplate { get => (DataTemplate)GetValue(ItemTemplateProperty); set => SetValue(ItemTemplateProperty, value); }
         public ListViewGridLayout LayoutDefinition { get => layoutDefinition; set { layoutDefinition = value; Build(); } }
-
-        void OnItemsSourceChanged(object oldValue, object newValue)
-        {
-            if (oldValue is INotifyCollectionChanged oldItems)
-                oldItems.CollectionChanged -= OnItemsChanged;
-            if (newValue is INotifyCollectionChanged newItems)
-                newItems.CollectionChanged += OnItemsChanged;
-            Build();
-        }
-
-        void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Build();
 
         void Build()
         {

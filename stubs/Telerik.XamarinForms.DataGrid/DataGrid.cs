@@ -3,7 +3,6 @@
 using System;
 using System.Collections;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.Linq;
 using Xamarin.Forms;
 
@@ -60,7 +59,7 @@ namespace Telerik.XamarinForms.DataGrid
     /// </summary>
     public class RadDataGrid : ContentView
     {
-        public static readonly BindableProperty ItemsSourceProperty = BindableProperty.Create(nameof(ItemsSource), typeof(IEnumerable), typeof(RadDataGrid), null, propertyChanged: (b, o, n) => ((RadDataGrid)b).OnItemsSourceChanged(o, n));
+        public static readonly BindableProperty ItemsSourceProperty = Telerik.XamarinForms.Primitives.ItemsSource.Create<RadDataGrid>(grid => grid.Build());
         public static readonly BindableProperty SelectedItemProperty = BindableProperty.Create(nameof(SelectedItem), typeof(object), typeof(RadDataGrid), null, BindingMode.TwoWay);
         public static readonly BindableProperty RowDataTemplateProperty = BindableProperty.Create(nameof(RowDataTemplate), typeof(DataTemplate), typeof(RadDataGrid), null, propertyChanged: (b, o, n) => ((RadDataGrid)b).Build());
 
@@ -79,17 +78,6 @@ namespace Telerik.XamarinForms.DataGrid
         public IEnumerable ItemsSource { get => (IEnumerable)GetValue(ItemsSourceProperty); set => SetValue(ItemsSourceProperty, value); }
         public object SelectedItem { get => GetValue(SelectedItemProperty); set => SetValue(SelectedItemProperty, value); }
         public DataTemplate RowDataTemplate { get => (DataTemplate)GetValue(RowDataTemplateProperty); set => SetValue(RowDataTemplateProperty, value); }
-
-        void OnItemsSourceChanged(object oldValue, object newValue)
-        {
-            if (oldValue is INotifyCollectionChanged oldItems)
-                oldItems.CollectionChanged -= OnItemsChanged;
-            if (newValue is INotifyCollectionChanged newItems)
-                newItems.CollectionChanged += OnItemsChanged;
-            Build();
-        }
-
-        void OnItemsChanged(object sender, NotifyCollectionChangedEventArgs e) => Build();
 
         void OnHeaderTapped(DataGridColumn column)
         {

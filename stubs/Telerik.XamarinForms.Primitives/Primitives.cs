@@ -1,5 +1,9 @@
 // Stand-in for the Telerik primitives that no package registry serves: the border, busy indicator,
 // popup, path and check box that the app's views use, built on plain Xamarin.Forms views.
+using System;
+using System.Collections;
+using System.Collections.Specialized;
+using System.Runtime.CompilerServices;
 using Xamarin.Forms;
 using Xamarin.Forms.Shapes;
 
@@ -116,5 +120,23 @@ namespace Telerik.XamarinForms.Primitives
 
     public class RadCheckBox : CheckBox
     {
+    }
+
+    /// <summary>The ItemsSource property of the list stand-ins: calls changed when it is set and when its collection changes.</summary>
+    public static class ItemsSource
+    {
+        public static BindableProperty Create<T>(Action<T> changed) where T : BindableObject
+        {
+            var handlers = new ConditionalWeakTable<BindableObject, NotifyCollectionChangedEventHandler>();
+            return BindableProperty.Create("ItemsSource", typeof(IEnumerable), typeof(T), null, propertyChanged: (b, o, n) =>
+            {
+                var handler = handlers.GetValue(b, owner => (sender, e) => changed((T)owner));
+                if (o is INotifyCollectionChanged oldItems)
+                    oldItems.CollectionChanged -= handler;
+                if (n is INotifyCollectionChanged newItems)
+                    newItems.CollectionChanged += handler;
+                changed((T)b);
+            });
+        }
     }
 }
