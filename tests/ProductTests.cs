@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -35,6 +36,7 @@ namespace ErpApp.Tests
             var screen = driver.Tap("<E809>");
             Assert.DoesNotContain("Oak Chair", screen);
             Assert.Equal(3, Count(screen, "Product ID |"));
+            Assert.Equal(new[] { 0, 1, 2 }, ErpApp.Data.DataStore.Current.Products.Select(product => product.Index));
         }
 
         [Fact]

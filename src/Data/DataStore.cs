@@ -12,9 +12,19 @@ namespace ErpApp.Data
     /// <summary>The app's data, in memory, seeded from the seed.json file shipped with the app.</summary>
     public class DataStore
     {
+        public DataStore()
+        {
+            // A product's Index is its place in the list.
+            Products.CollectionChanged += (s, e) =>
+            {
+                for (var index = 0; index < Products.Count; index++)
+                    Products[index].Index = index;
+            };
+        }
+
         public static DataStore Current { get; set; }
 
-        public ObservableCollection<Product> Products { get; set; } = new ObservableCollection<Product>();
+        public ObservableCollection<Product> Products { get; } = new ObservableCollection<Product>();
         public ObservableCollection<Vendor> Vendors { get; set; } = new ObservableCollection<Vendor>();
         public ObservableCollection<Customer> Customers { get; set; } = new ObservableCollection<Customer>();
         public ObservableCollection<Order> Orders { get; set; } = new ObservableCollection<Order>();

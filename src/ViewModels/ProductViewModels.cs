@@ -13,8 +13,6 @@ namespace ErpApp.ViewModels
         {
             Title = "Products";
             Products = DataStore.Current.Products;
-            Products.CollectionChanged += (s, e) => Renumber();
-            Renumber();
             EditProductCommand = new Command<Product>(product => Navigator.Show(new ProductEditViewModel(product)));
             DeleteProductCommand = new Command<Product>(DataStore.Current.Delete);
         }
@@ -23,12 +21,6 @@ namespace ErpApp.ViewModels
         public ObservableCollection<Product> Products { get; }
         public ICommand EditProductCommand { get; }
         public ICommand DeleteProductCommand { get; }
-
-        void Renumber()
-        {
-            for (var index = 0; index < Products.Count; index++)
-                Products[index].Index = index;
-        }
     }
 
     /// <summary>Edits a copy of the product, which Commit writes back and Cancel drops.</summary>
