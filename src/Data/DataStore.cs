@@ -25,9 +25,9 @@ namespace ErpApp.Data
         public static DataStore Current { get; set; }
 
         public ObservableCollection<Product> Products { get; } = new ObservableCollection<Product>();
-        public ObservableCollection<Vendor> Vendors { get; set; } = new ObservableCollection<Vendor>();
-        public ObservableCollection<Customer> Customers { get; set; } = new ObservableCollection<Customer>();
-        public ObservableCollection<Order> Orders { get; set; } = new ObservableCollection<Order>();
+        public ObservableCollection<Vendor> Vendors { get; } = new ObservableCollection<Vendor>();
+        public ObservableCollection<Customer> Customers { get; } = new ObservableCollection<Customer>();
+        public ObservableCollection<Order> Orders { get; } = new ObservableCollection<Order>();
 
         public static DataStore Load()
         {
