@@ -5,7 +5,7 @@ namespace ErpApp.Pages.Products
 
     public partial class ProductsTabletView : global::Xamarin.Forms.ContentView
     {
-        private sealed partial class ei
+        private sealed partial class ProductItemTemplate
         {
             internal object LoadDataTemplate()
             {

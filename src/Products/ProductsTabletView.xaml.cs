@@ -23,15 +23,15 @@ namespace ErpApp.Pages.Products
 
             productsDataGrid.GroupHeaderTemplate = this.Resources["ProductPropertyGroupHeaderTemplate"] as DataTemplate;
 
-            productsListView.ItemTemplate = new DataTemplate(() => new ei(this).LoadDataTemplate());
+            productsListView.ItemTemplate = new DataTemplate(() => new ProductItemTemplate(this).LoadDataTemplate());
         }
 
-        private sealed partial class ei
+        private sealed partial class ProductItemTemplate
         {
             // The elements whose resources and names the item template looks up, nearest first.
             private readonly object[] parentValues;
 
-            internal ei(ProductsTabletView view)
+            internal ProductItemTemplate(ProductsTabletView view)
             {
                 parentValues = new object[] { view };
             }
