@@ -163,9 +163,9 @@ namespace ErpApp.Pages.Products
                 // Spans all seven rows so the vertical divider runs the full height of the item.
                 Grid.SetRowSpan(sideLine, 7);
                 Grid.SetColumn(sideLine, 1);
-                // The divider is shown or hidden from the item's Index through the isEventCon
-                // converter, so only some rows draw a right-hand line between columns.
-                sideLine.SetBinding(VisualElement.IsVisibleProperty, new Binding("Index", converter: (IValueConverter)FindResource("isEventCon")));
+                // The divider is shown or hidden from the item's Index through IsEvenConverter,
+                // so only some rows draw a right-hand line between columns.
+                sideLine.SetBinding(VisualElement.IsVisibleProperty, new Binding("Index", converter: (IValueConverter)FindResource("IsEvenConverter")));
                 layout.Children.Add(sideLine);
 
                 cell.View = layout;
