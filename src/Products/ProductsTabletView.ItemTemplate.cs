@@ -1,25 +1,29 @@
 namespace ErpApp.Pages.Products
 {
     using System.Collections.Generic;
+    using FFImageLoading.Forms;
+    using Telerik.XamarinForms.DataControls.ListView;
+    using Telerik.XamarinForms.Input;
+    using Telerik.XamarinForms.Primitives;
     using Xamarin.Forms;
+    using Xamarin.Forms.Internals;
 
-    public partial class ProductsTabletView : global::Xamarin.Forms.ContentView
+    public partial class ProductsTabletView : ContentView
     {
         private sealed partial class ProductItemTemplate
         {
             internal object LoadDataTemplate()
             {
-                global::Xamarin.Forms.Thickness itemSpacing = new global::Xamarin.Forms.Thickness(0d, 0d, 0d, 10d);
-                global::Xamarin.Forms.Thickness itemSpacingL = new global::Xamarin.Forms.Thickness(40d, 0d, 0d, 0d);
-                global::Xamarin.Forms.Thickness imageItemSpacingL = new global::Xamarin.Forms.Thickness(40d, 10d, 0d, 5d);
-                global::Xamarin.Forms.Color TitleLabelColor = new global::Xamarin.Forms.Color(0.7372549176216125, 0.7372549176216125, 0.7372549176216125, 1d);
-                global::Xamarin.Forms.Color LineColor = new global::Xamarin.Forms.Color(0.843137264251709, 0.843137264251709, 0.843137264251709, 1d);
+                Thickness itemSpacing = new Thickness(0d, 0d, 0d, 10d);
+                Thickness itemSpacingL = new Thickness(40d, 0d, 0d, 0d);
+                Thickness imageItemSpacingL = new Thickness(40d, 10d, 0d, 5d);
+                Color TitleLabelColor = new Color(0.7372549176216125, 0.7372549176216125, 0.7372549176216125, 1d);
+                Color LineColor = new Color(0.843137264251709, 0.843137264251709, 0.843137264251709, 1d);
 
                 // A fresh name scope on the cell lets names inside this item stay separate from
                 // those on the page and in other items.
-                var cell = new global::Telerik.XamarinForms.DataControls.ListView.ListViewTemplateCell();
-                var nameScope = new global::Xamarin.Forms.Internals.NameScope();
-                global::Xamarin.Forms.Internals.NameScope.SetNameScope(cell, nameScope);
+                var cell = new ListViewTemplateCell();
+                NameScope.SetNameScope(cell, new NameScope());
 
                 var layout = new Grid
                 {
@@ -46,7 +50,7 @@ namespace ErpApp.Pages.Products
                 layout.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
                 layout.ColumnDefinitions.Add(new ColumnDefinition());
 
-                var image = new global::FFImageLoading.Forms.CachedImage
+                var image = new CachedImage
                 {
                     Aspect = Aspect.AspectFit,
                     HeightRequest = 100d,
@@ -55,7 +59,7 @@ namespace ErpApp.Pages.Products
                 };
                 Grid.SetRow(image, 0);
                 Grid.SetColumn(image, 0);
-                image.SetBinding(global::FFImageLoading.Forms.CachedImage.SourceProperty, new Binding("ImageURL"));
+                image.SetBinding(CachedImage.SourceProperty, new Binding("ImageURL"));
                 layout.Children.Add(image);
 
                 // The 130 right margin keeps the truncated name clear of the edit and delete
@@ -127,21 +131,21 @@ namespace ErpApp.Pages.Products
                 // the bottom of row 6.
                 AddTitleLabel(layout, "Color", 6, TitleLabelColor, new Thickness(40d, 0d, 0d, 5d));
 
-                var colorDot = new global::Telerik.XamarinForms.Primitives.RadPath
+                var colorDot = new RadPath
                 {
                     WidthRequest = 12d,
                     HeightRequest = 12d,
                     HorizontalOptions = LayoutOptions.Start,
                     VerticalOptions = LayoutOptions.Center,
-                    Geometry = global::Telerik.XamarinForms.Input.Geometries.Circle,
+                    Geometry = Geometries.Circle,
                     Margin = itemSpacing
                 };
                 Grid.SetRow(colorDot, 6);
                 Grid.SetColumn(colorDot, 1);
-                colorDot.SetBinding(global::Telerik.XamarinForms.Primitives.RadPath.FillProperty, new Binding("Brush", BindingMode.OneWay));
+                colorDot.SetBinding(RadPath.FillProperty, new Binding("Brush", BindingMode.OneWay));
                 layout.Children.Add(colorDot);
 
-                var bottomLine = new global::Telerik.XamarinForms.Primitives.RadBorder
+                var bottomLine = new RadBorder
                 {
                     HeightRequest = 1d,
                     VerticalOptions = LayoutOptions.End,
@@ -153,7 +157,7 @@ namespace ErpApp.Pages.Products
                 Grid.SetColumnSpan(bottomLine, 2);
                 layout.Children.Add(bottomLine);
 
-                var sideLine = new global::Telerik.XamarinForms.Primitives.RadBorder
+                var sideLine = new RadBorder
                 {
                     WidthRequest = 1d,
                     HorizontalOptions = LayoutOptions.End,
@@ -245,7 +249,7 @@ namespace ErpApp.Pages.Products
                         continue;
                     }
 
-                    global::Xamarin.Forms.Internals.INameScope scope = global::Xamarin.Forms.Internals.NameScope.GetNameScope(bindable);
+                    INameScope scope = NameScope.GetNameScope(bindable);
                     object value = scope != null ? scope.FindByName(name) : null;
                     if (value != null)
                     {
