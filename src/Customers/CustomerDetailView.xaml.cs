@@ -17,7 +17,7 @@ namespace ErpApp.Pages.Customers
 {
     // Loaded at runtime by __InitComponentRuntime, so XamlC leaves its XAML embedded.
     [XamlCompilation(XamlCompilationOptions.Skip)]
-    public partial class CustomerDetailView : ContentView, Telerik.XamarinForms.Primitives.IPopupHost
+    public partial class CustomerDetailView : ContentView, IPopupHost
     {
         public CustomerDetailView()
         {
@@ -41,7 +41,7 @@ namespace ErpApp.Pages.Customers
             this.LoadFromXaml(typeof(CustomerDetailView));
             title = this.FindByName<Label>("title");
             grid = this.FindByName<Grid>("grid");
-            popup = this.FindByName<Telerik.XamarinForms.Primitives.RadPopup>("popup");
+            popup = this.FindByName<RadPopup>("popup");
         }
 
         private DataTemplate CreateIsOnlineTemplate()
